@@ -1,0 +1,25 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// m_isSkybox is never assigned here, so it stays false and the ring texture is always used.
+/// </summary>
+public class EnviromentTextureChanger : MonoBehaviour {
+
+    private bool m_isSkybox;
+
+    void Start()
+    {        
+        var myRend = GetComponent<MeshRenderer>();
+
+        // Upper bound is exclusive: ids 0 to 6, so both texture arrays need at least seven
+        // entries.
+        var id = Random.Range(0, 7);
+
+
+        myRend.sharedMaterial.mainTexture = m_isSkybox ?
+            Textures.instance.Enviroments[id]
+            : Textures.instance.Rings[id];        
+    }
+    
+}

@@ -1,0 +1,67 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class ReviveManager : MonoBehaviour
+{
+    public GameObject videoBtn;
+
+    Color tempA;
+
+    Color temp;
+
+    /// <summary>
+    /// Subscribe on enable and unsubscribe on disable so a disabled screen does not reload the
+    /// scene on a reward.
+    /// </summary>
+    void OnEnable()
+    {
+        Adman.OnGetReward += EndVideo;
+    }
+    void OnDisable()
+    {
+        Adman.OnGetReward -= EndVideo;
+    }
+
+    void Start()
+    {        
+        // The button is dimmed to quarter alpha when no rewarded ad is ready, yet it still calls
+        // ViewAd.
+        if (Adman.instance.CheckRewardedAdIsReady())
+        {
+            temp = Color.white;
+            temp.a = 1f;
+            videoBtn.GetComponent<Image>().color = temp;
+            videoBtn.transform.GetChild(0).GetComponent<Text>().color = temp;
+        }
+        else
+        {
+            tempA = Color.white;
+            tempA.a = 0.25f;
+            videoBtn.GetComponent<Image>().color = tempA;
+            videoBtn.transform.GetChild(0).GetComponent<Text>().color = tempA;
+        }
+    }
+
+    /// <summary>
+    /// A granted reward restores survival life to 100 and reloads the fight.
+    /// </summary>
+    private void EndVideo()
+    {
+        PlayerPrefs.SetInt("Revive", 1);
+
+        PlayerPrefs.SetInt("SurvivalLife", 100);
+
+        SceneManager.LoadScene("scene");
+    }
+
+    public void ViewAd()
+    {
+        Adman.instance.ShowRewardedAd();
+    }
+
+    public void Skip()
+    {
+        gameObject.SetActive(false);
+    }
+}
