@@ -25,11 +25,11 @@ public class TextureChanger : MonoBehaviour {
         }
 
         // Converts the one-based id to an array index; both texture arrays need an entry per
-        // fighter.
+        // fighter. Slot 0 is the skin and slot 1 the cloth, as CharacterSelector assigns them.
         fighter--;
        
         // Reading .materials creates copies for this renderer, so shared materials stay unchanged.
-        mesh.materials[0].mainTexture = Textures.instance.Shorts[fighter];
-        mesh.materials[1].mainTexture = Textures.instance.Skins[fighter];        
+        mesh.materials[0].mainTexture = Textures.instance.Skins[fighter];
+        mesh.materials[1].mainTexture = Textures.instance.Shorts[fighter];        
     }
 }
