@@ -18,7 +18,7 @@ public static class Example
         }).ToList();
     static readonly Texture2D[] Skins = Textures("SkinTexture", 16), Shorts = Textures("ShortsTexture", 16),
         Rings = Textures("RingTexture", 7), Enviroments = Textures("SkyTexture", 7), Seats = Textures("ChairTexture", 3);
-    static readonly Material Locked = Blank("Locked"), Floor = Blank("Floor"), Chairs = Blank("Chairs");
+    static readonly Material Locked = Blank("Locked"), RingBase = Blank("Ring"), Floor = Blank("Floor"), Chairs = Blank("Chairs");
     static readonly Material[] RingMaterials = { Blank("RingRed"), Blank("RingBlue"), Blank("RingGold") };
 
     public static void Main()
@@ -179,7 +179,7 @@ public static class Example
         BuildFighter("Player", "Player");
         BuildFighter("EnemyIA", "Enemy");
         var ring = Add<MeshRenderer>("Ring");
-        ring.materials = new[] { RingMaterials[0] };
+        ring.materials = new[] { RingBase };
         ring.gameObject.AddComponent<RandomRing>().mats = RingMaterials;
         var floor = Add<MeshRenderer>("RingFloor");
         floor.materials = new[] { Floor };
@@ -201,7 +201,7 @@ public static class Example
         Add<LoadMenu>("MenuButton");
         var results = Make("Results", null, false);
         var resultText = Add<Text>("ResultText", results).gameObject;
-        resultText.AddComponent<ResultsUI>().unlockedChar = Make("UnlockedChar", results);
+        resultText.AddComponent<ResultsUI>().unlockedChar = Make("UnlockedChar", results, false);
         var survivalResults = results.AddComponent<SurvivalResults>();
         survivalResults.btnContinue = Add<LoadFight>("Continue", results).gameObject;
         survivalResults.btnContinueSurvival = Add<LoadSurvivalMode>("ContinueSurvival", results).gameObject;

@@ -40,6 +40,20 @@ public class JobTests
         return Engine.Objects.Select(g => g.GetComponent<PlayerDataViewController>()).First(c => c && c.IsIA == isIA);
     }
 
+    const string Fight = "click FightButton LoadFightScene false", Survival = "click SurvivalButton LoadFightScene";
+
+    /// <summary>
+    /// Reopens the menu, plays the given lines, then shows the results panel; gives whether each
+    /// continue button is shown.
+    /// </summary>
+    static bool[] Results(params string[] lines)
+    {
+        Example.Start();
+        Run(lines);
+        Run("show Results", "");
+        return new[] { Obj("Continue").activeSelf, Obj("ContinueSurvival").activeSelf };
+    }
+
     static string[] Materials(GameObject model)
     {
         return model.GetComponent<Renderer>().sharedMaterials.Select(m => m.name + (m.mainTexture ? "/" + m.mainTexture.name : "")).ToArray();
@@ -83,7 +97,7 @@ public class JobTests
     [Fact]
     public void Job04_QuickFightLoadsTheFightScene()
     {
-        Run("pref PP_IA 9", "click FightButton LoadFightScene false");
+        Run("pref PP_IA 9", Fight);
         Assert.Equal("scene", Engine.SceneName);
         Assert.Contains("Game Mode / QuickFight", output.ToString());
         Assert.Equal(2, PlayerPrefs.GetInt(Constants.PlayerPrefs.IA));
@@ -93,7 +107,7 @@ public class JobTests
     [Fact]
     public void Job05_SurvivalStartsAFreshRun()
     {
-        Run("click Controller ShowScene 1", "click SurvivalButton LoadFightScene");
+        Run("click Controller ShowScene 1", Survival);
         Assert.Equal("scene", Engine.SceneName);
         Assert.Equal(new[] { 1, 100, 0 }, new[] { PlayerPrefs.GetInt("isSurvivalMode"), PlayerPrefs.GetInt("SurvivalLife"), PlayerPrefs.GetInt("TotalSurvival") });
     }
@@ -111,7 +125,7 @@ public class JobTests
     {
         var opened = Enumerable.Range(0, 6).Select(i =>
         {
-            Run("click FightButton LoadFightScene false", "click MenuButton LoadMenuScene");
+            Run(Fight, "click MenuButton LoadMenuScene");
             return Obj("PurchasePopUp").activeSelf;
         }).ToArray();
         Assert.Single(opened.Take(3), o => o);
@@ -123,7 +137,7 @@ public class JobTests
         {
             for (var i = 0; i < 3; i++)
             {
-                Run("click FightButton LoadFightScene false", "click MenuButton LoadMenuScene");
+                Run(Fight, "click MenuButton LoadMenuScene");
                 Assert.False(Obj("PurchasePopUp").activeSelf);
                 Assert.False(Obj("BrunoButton").activeSelf);
             }
@@ -137,15 +151,24 @@ public class JobTests
     [Fact]
     public void Job08_AchievementsFollowTheUnlockedBoxers()
     {
-        Run("pref PP_FightersUnlocked 8", "click FightButton LoadFightScene false", "click MenuButton LoadMenuScene", "");
-        Assert.Contains("achievement best", output.ToString());
-        Assert.DoesNotContain("achievement champion", output.ToString());
+        Func<int, string> achievements = unlocked =>
+        {
+            Run("pref PP_FightersUnlocked " + unlocked);
+            output.GetStringBuilder().Clear();
+            Run(Fight, "click MenuButton LoadMenuScene", "");
+            return string.Join(" ", output.ToString().Split('\n').Where(l => l.Contains("achievement")).Select(l => l.Split(' ').Last()));
+        };
+        Assert.Equal("play", achievements(2));
+        Assert.Equal("play win", achievements(7));
+        Assert.Equal("play win best", achievements(8));
+        Assert.Equal("play win best", achievements(12));
+        Assert.Equal("play win best champion friends", achievements(13));
     }
 
     [Fact]
     public void Job09_SurvivalRecordIsShownAndSubmitted()
     {
-        Run("pref RecordSurvival 7", "click FightButton LoadFightScene false", "click MenuButton LoadMenuScene", "");
+        Run("pref RecordSurvival 7", Fight, "click MenuButton LoadMenuScene", "");
         Assert.Equal("7", Obj("SurvivalRecord").GetComponent<Text>().text);
         Assert.Contains("score 7 to survival", output.ToString());
     }
@@ -153,8 +176,163 @@ public class JobTests
     [Fact]
     public void Job10_FightersAreDressed()
     {
-        Run("click FightButton LoadFightScene false", "");
+        Run(Fight, "");
         Assert.Equal(new[] { "Skin1 (Instance)/SkinTexture1", "Cloth1 (Instance)/ShortsTexture1" }, Materials(Obj("Player").transform.GetChild(0).gameObject));
         Assert.Equal(new[] { "Skin2 (Instance)/SkinTexture2", "Cloth2 (Instance)/ShortsTexture2" }, Materials(Obj("EnemyIA").transform.GetChild(0).gameObject));
+        Assert.Null(BoxersInfo.instance.Boxers[0].skinMaterial.mainTexture);
+    }
+
+    [Fact]
+    public void Job11_ArenaIsRandom()
+    {
+        Run(Fight, "");
+        Assert.Matches("^Ring(Red|Blue|Gold)$", Materials(Obj("Ring"))[0]);
+        Assert.Matches("^Floor/RingTexture[1-7]$", Materials(Obj("RingFloor"))[0]);
+        Assert.Matches("^Chairs/ChairTexture[1-3]$", Materials(Obj("Chairs"))[0]);
+    }
+
+    [Fact]
+    public void Job12_JoystickAndButtonsDriveTheBoxer()
+    {
+        Run(Fight, "axis Horizontal 0.5", "press regular", "press upper", "press cover");
+        Run("release cover", "");
+        var log = output.ToString();
+        Assert.Contains("Move (0.5, 0, 0)", log);
+        Assert.Single(log.Split('\n'), l => l.StartsWith("Regular"));
+        Assert.Single(log.Split('\n'), l => l.StartsWith("Upper"));
+        Assert.Single(log.Split('\n'), l => l == "Cover1 True");
+        Assert.EndsWith("Cover1 False\n", log);
+    }
+
+    [Fact]
+    public void Job13_HudShowsTimeHealthAndStamina()
+    {
+        Run(Fight, "click LevelManager UpdateTimer 42", "click LevelManager UpdateHP_P 50", "click LevelManager UpdateHP_IA 25", "click LevelManager UpdateST_P 10", "click LevelManager UpdateST_IA 80");
+        Assert.Equal("42", Obj("Timer").GetComponent<Text>().text);
+        Assert.Equal(new[] { 0.5f, 0.25f, 0.1f, 0.8f }, new[] { "PlayerHP", "IAHP", "PlayerST", "IAST" }.Select(n => Obj(n).GetComponent<Image>().fillAmount));
+    }
+
+    [Fact]
+    public void Job14_PauseResumeAndBackToTheMenu()
+    {
+        Run(Fight, "click LevelManager PauseTime");
+        Assert.Equal(0f, Time.timeScale);
+        Run("click LevelManager UnpauseTime", "click LevelManager LoadMainMenu");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal("menu", Engine.SceneName);
+        Run(Fight, "click MenuButton LoadMenuScene");
+        Assert.Equal("menu", Engine.SceneName);
+    }
+
+    [Fact]
+    public void Job15_ChampionshipWinUnlocksTheNextBoxer()
+    {
+        Results("click Controller ShowScene 1", Fight, "pref PP_Winner 1");
+        Assert.Equal("You won!", Obj("ResultText").GetComponent<Text>().text);
+        Assert.Equal(3, GameController.instance.fightersUnlocked);
+        Assert.True(Obj("UnlockedChar").activeSelf);
+    }
+
+    [Fact]
+    public void Job16_ContinueChampionshipOrSurvival()
+    {
+        Assert.Equal(new[] { true, false }, Results("click Controller ShowScene 1", Fight, "pref PP_Winner 1"));
+        Assert.Contains("interstitial shown", output.ToString());
+        Run("click Continue LoadFightScene true", "");
+        Assert.False(Obj("Results").activeSelf);
+        Assert.StartsWith("Skin3", Materials(Obj("EnemyIA").transform.GetChild(0).gameObject)[0]);
+        Assert.Equal(new[] { false, true }, Results(Survival, "pref SurvivalLife 50", "pref PP_Winner 1"));
+        Run("click ContinueSurvival GotoFightSurvivalContinue", "");
+        Assert.Equal(100, PlayerPrefs.GetInt("EnemyLife"));
+        Assert.False(Obj("Results").activeSelf);
+    }
+
+    [Fact]
+    public void Job17_ReviveForAVideoOrSkip()
+    {
+        Run(Survival, "show Revive", "click Revive ViewAd", "");
+        Assert.Equal(new[] { 1, 100 }, new[] { PlayerPrefs.GetInt("Revive"), PlayerPrefs.GetInt("SurvivalLife") });
+        Assert.False(Obj("Revive").activeSelf);
+    }
+
+    [Fact]
+    public void FighterIdsAndEnviromentWrap()
+    {
+        Run("click Controller previousFighter false", "click Controller previousFighter true", "click Controller previousFighter true", "click Controller ChangeEnviroment false");
+        Assert.Equal(new[] { 16, 16, 7 }, new[] { GameController.instance.currentFighter, GameController.instance.fighterIA, PlayerPrefs.GetInt(Constants.PlayerPrefs.Enviroment) });
+        Assert.Equal("Boxer 16", Card(false).Name.text);
+        Run("click Controller nextFighter false", "click Controller nextFighter true", "click Controller ChangeEnviroment true");
+        Assert.Equal(new[] { 1, 1, 1 }, new[] { GameController.instance.currentFighter, GameController.instance.fighterIA, PlayerPrefs.GetInt(Constants.PlayerPrefs.Enviroment) });
+    }
+
+    [Fact]
+    public void ScreensMoveBoxersOutOfRange()
+    {
+        Run("pref PP_FightersUnlocked 4", "click Controller previousFighter false", "click Controller previousFighter true", "click Controller previousFighter true", "click Controller ShowScene 0");
+        Assert.Equal(new[] { 1, 2 }, new[] { PlayerPrefs.GetInt(Constants.PlayerPrefs.CurrentFighter), PlayerPrefs.GetInt(Constants.PlayerPrefs.IA) });
+        Run("click Controller previousFighter false", "click Controller ShowScene 1");
+        Assert.Equal(new[] { 1, 4 }, new[] { PlayerPrefs.GetInt(Constants.PlayerPrefs.CurrentFighter), PlayerPrefs.GetInt(Constants.PlayerPrefs.IA) });
+        Assert.Equal("Boxer 1", Card(false).Name.text);
+    }
+
+    [Fact]
+    public void LockedBoxersOpenThePopUpAndSurvivalKeepsARunningLife()
+    {
+        Run("click Controller nextFighter false", Fight);
+        Assert.True(Obj("PopUp").activeSelf);
+        Run("hide PopUp", "click Controller previousFighter false", "click Controller nextFighter true", Fight);
+        Assert.True(Obj("PopUp").activeSelf);
+        Run("hide PopUp", "click Controller ShowScene 1", Fight);
+        Assert.Equal("scene", Engine.SceneName);
+        Run("click MenuButton LoadMenuScene", "click Controller nextFighter false", "click Controller nextFighter false", Survival);
+        Assert.True(Obj("PopUp").activeSelf);
+        Run("click Controller previousFighter false", "pref SurvivalLife 40", "pref TotalSurvival 5", Survival);
+        Assert.Equal(new[] { 40, 5 }, new[] { PlayerPrefs.GetInt("SurvivalLife"), PlayerPrefs.GetInt("TotalSurvival") });
+        Assert.Equal("scene", Engine.SceneName);
+    }
+
+    [Fact]
+    public void CardLockFollowsTheUnlockedRange()
+    {
+        Run("pref PP_FightersUnlocked 4", "pref PP_CurrentFighter 4", "pref PP_IA 4");
+        Example.Start();
+        Run("");
+        Assert.True(Card(false).Lock.activeSelf);
+        Assert.False(Card(true).Lock.activeSelf);
+        Run("pref PP_WonChampionship 1");
+        Example.Start();
+        Run("");
+        Assert.False(Card(false).Lock.activeSelf);
+    }
+
+    [Fact]
+    public void ResultsUnlockOnlyOnAChampionshipWinBelowTwelve()
+    {
+        Results("click Controller ShowScene 0", Fight, "pref PP_Winner 1");
+        Assert.Equal(2, GameController.instance.fightersUnlocked);
+        Assert.False(Obj("UnlockedChar").activeSelf);
+        Results("pref PP_FightersUnlocked 12", "click Controller ShowScene 1", Fight, "pref PP_Winner 1");
+        Assert.Equal(new[] { 12, 1 }, new[] { GameController.instance.fightersUnlocked, PlayerPrefs.GetInt(Constants.PlayerPrefs.WonChampionship) });
+        Assert.False(Obj("UnlockedChar").activeSelf);
+        Results("click Controller ShowScene 1", Fight, "pref PP_Winner 0");
+        Assert.Equal("You lost!", Obj("ResultText").GetComponent<Text>().text);
+        Assert.Equal(12, GameController.instance.fightersUnlocked);
+    }
+
+    [Fact]
+    public void ContinueButtonsFollowModeLifeAndResult()
+    {
+        Assert.Equal(new[] { false, false }, Results(Survival, "pref SurvivalLife 50", "pref PP_Winner 0"));
+        Assert.Equal(new[] { false, false }, Results(Survival, "pref SurvivalLife 0", "pref PP_Winner 1"));
+        Assert.Equal(new[] { false, false }, Results("click Controller ShowScene 1", Fight, "pref PlayerLife 0", "pref PP_Winner 1"));
+        Assert.Equal(new[] { false, false }, Results("click Controller ShowScene 0", Fight, "pref PP_Winner 1"));
+    }
+
+    [Fact]
+    public void SkippedReviveNoLongerReloads()
+    {
+        Run(Survival, "show Revive", "click Revive Skip");
+        Engine.Frame(() => Adman.instance.ShowRewardedAd());
+        Assert.Equal(0, PlayerPrefs.GetInt("Revive"));
     }
 }
