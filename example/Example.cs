@@ -51,7 +51,7 @@ public static class Example
                 switch (w.Length == 0 ? "" : w[0])
                 {
                     case "": break;
-                    case "click": GameObject.Find(w[1]).SendMessage(w[2], w.Length > 3 ? Parse(w[3]) : null); break;
+                    case "click": (GameObject.Find(w[1]) ?? throw new Exception("no active object " + w[1])).SendMessage(w[2], w.Length > 3 ? Parse(w[3]) : null); break;
                     case "show":
                     case "hide": Engine.Objects.First(g => g.name == w[1]).SetActive(w[0] == "show"); break;
                     case "axis": CnInputManager.SetAxis(w[1], float.Parse(w[2], CultureInfo.InvariantCulture)); break;
