@@ -19,7 +19,7 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            return Engine.Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+            return Engine.Active<T>().FirstOrDefault();
         }
     }
 
@@ -196,7 +196,7 @@ namespace UnityEngine
 
         public Material material { get { return materials[0]; } set { mats[0] = value; } }
 
-        public Material sharedMaterial { get { return mats[0]; } set { mats[0] = value; } }
+        public Material sharedMaterial { get { return mats[0]; } }
 
         public Material[] sharedMaterials { get { return mats; } }
     }
@@ -357,9 +357,14 @@ namespace UnityEngine
             foreach (var b in Behaviours().Where(b => b.gameObject.activeInHierarchy)) Enable(b, true);
         }
 
+        internal static IEnumerable<T> Active<T>()
+        {
+            return Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>();
+        }
+
         static List<MonoBehaviour> Behaviours()
         {
-            return Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
+            return Active<MonoBehaviour>().ToList();
         }
 
         static void StartNew()
