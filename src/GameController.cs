@@ -25,8 +25,8 @@ public class GameController : MonoBehaviour
             return PlayerPrefs.GetInt(Constants.PlayerPrefs.FightersUnlocked, 2);
         }
         set {
-            // Both branches store value unchanged, so no cap at MAX_FIGHTERS applies here.
-            var fightersUnlocked = value == MAX_FIGHTERS ? MAX_FIGHTERS : value;
+            // Capped at MAX_FIGHTERS, so further unlocks keep every id within the boxer list.
+            var fightersUnlocked = value > MAX_FIGHTERS ? MAX_FIGHTERS : value;
             PlayerPrefs.SetInt(Constants.PlayerPrefs.FightersUnlocked,fightersUnlocked);
         }
     }

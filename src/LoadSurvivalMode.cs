@@ -13,8 +13,9 @@ public class LoadSurvivalMode : MonoBehaviour
         PlayerPrefs.SetInt("SelectedFighterSurvival", GameObject.Find("Controller").GetComponent<GameController>().currentFighter);
         AnalyticsManager.instance.SendEvent("Player selection", "Survival-PlayerID" + GameObject.Find("Controller").GetComponent<GameController>().currentFighter, string.Empty, -1);
         AnalyticsManager.instance.SendEvent("Game Mode", "Survival", string.Empty, -1);
-        // Uses <= here, unlike the strict check in LoadFight.
-        if (GameController.instance.currentFighter <= GameController.instance.fightersUnlocked)
+        // Same range as the player's card: fightersUnlocked itself only once the championship is won.
+        var maxUnlockable = PlayerPrefs.GetInt(Constants.PlayerPrefs.WonChampionship, 0) == 1 ? GameController.instance.fightersUnlocked : GameController.instance.fightersUnlocked - 1;
+        if (GameController.instance.currentFighter <= maxUnlockable)
         {
             if (UIController.instance.CurrentScene == UIController.Scene.QuickFight)
             {

@@ -118,6 +118,8 @@ public class JobTests
         Run("click Controller nextFighter false", "click UnlockButton ViewAd");
         Assert.Equal(3, GameController.instance.fightersUnlocked);
         Assert.Equal("", Obj("UnlockButton").GetComponent<Text>().text);
+        Run("pref PP_FightersUnlocked 16", "click UnlockButton ViewAd");
+        Assert.Equal(16, GameController.instance.fightersUnlocked);
     }
 
     [Fact]
@@ -284,9 +286,9 @@ public class JobTests
         Assert.True(Obj("PopUp").activeSelf);
         Run("hide PopUp", "click Controller ShowScene 1", Fight);
         Assert.Equal("scene", Engine.SceneName);
-        Run("click MenuButton LoadMenuScene", "click Controller nextFighter false", "click Controller nextFighter false", Survival);
+        Run("click MenuButton LoadMenuScene", "click Controller nextFighter false", Survival);
         Assert.True(Obj("PopUp").activeSelf);
-        Run("click Controller previousFighter false", "pref SurvivalLife 40", "pref TotalSurvival 5", Survival);
+        Run("hide PopUp", "pref PP_WonChampionship 1", "pref SurvivalLife 40", "pref TotalSurvival 5", Survival);
         Assert.Equal(new[] { 40, 5 }, new[] { PlayerPrefs.GetInt("SurvivalLife"), PlayerPrefs.GetInt("TotalSurvival") });
         Assert.Equal("scene", Engine.SceneName);
     }
