@@ -26,8 +26,7 @@ public class GameController : MonoBehaviour
         }
         set {
             // Capped at MAX_FIGHTERS, so further unlocks keep every id within the boxer list.
-            var fightersUnlocked = value > MAX_FIGHTERS ? MAX_FIGHTERS : value;
-            PlayerPrefs.SetInt(Constants.PlayerPrefs.FightersUnlocked,fightersUnlocked);
+            PlayerPrefs.SetInt(Constants.PlayerPrefs.FightersUnlocked, value > MAX_FIGHTERS ? MAX_FIGHTERS : value);
         }
     }
     public int enviroment;

@@ -25,22 +25,22 @@ public class LevelManagerC : MonoBehaviour {
     /// </summary>
     public void UpdateHP_P(int _hp)
     {
-        PlayerHP.fillAmount = (float) _hp / 100f;
+        PlayerHP.fillAmount = _hp / 100f;
     }
 
     public void UpdateHP_IA(int _hp)
     {
-        IAHP.fillAmount = (float)_hp / 100f;
+        IAHP.fillAmount = _hp / 100f;
     }
 
     public void UpdateST_P(int _st)
     {
-        PlayerST.fillAmount = (float)_st / 100f;
+        PlayerST.fillAmount = _st / 100f;
     }
 
     public void UpdateST_IA(int _st)
     {
-        IAST.fillAmount = (float)_st / 100f;
+        IAST.fillAmount = _st / 100f;
     }
 
     public void UnpauseTime()

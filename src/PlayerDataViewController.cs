@@ -55,7 +55,7 @@ public class PlayerDataViewController : MonoBehaviour
     /// </summary>
     private void HandleOnShowScene(UIController.Scene _sceneToShow)
     {
-        var activate = _sceneToShow == UIController.Scene.Championship ? false : true;
+        var activate = _sceneToShow != UIController.Scene.Championship;
         ArrowRight.SetActive(activate);
         ArrowLeft.SetActive(activate);
     }

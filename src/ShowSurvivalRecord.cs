@@ -23,7 +23,7 @@ public class ShowSurvivalRecord : MonoBehaviour
         }
         else
         {
-            RecordS.text = 0.ToString();
+            RecordS.text = "0";
         }
 
     }

@@ -8,7 +8,7 @@ public class TextureChanger : MonoBehaviour {
     {
         // Opponent models are recognised by "IA" in the parent's name, so renaming the parent
         // switches which id is used.
-        m_isIA = transform.parent.name.Contains("IA") ? true : false;
+        m_isIA = transform.parent.name.Contains("IA");
         AssignTexture();
     }
 
