@@ -16,8 +16,10 @@ public static class Example
             Name = "Boxer " + i, Age = 20 + i, Weight = 60 + 2 * i, Height = (160 + i) / 100f,
             skinMaterial = Blank("Skin" + i), clothMaterial = Blank("Cloth" + i)
         }).ToList();
-    static readonly Texture2D[] Skins = Textures("SkinTexture", 16), Shorts = Textures("ShortsTexture", 16),
-        Rings = Textures("RingTexture", 7), Enviroments = Textures("SkyTexture", 7), Seats = Textures("ChairTexture", 3);
+    static readonly Texture2D[] Skins = Textures("SkinTexture", GameController.MAX_FIGHTERS),
+        Shorts = Textures("ShortsTexture", GameController.MAX_FIGHTERS),
+        Rings = Textures("RingTexture", GameController.MAX_ENVIROMENTS),
+        Enviroments = Textures("SkyTexture", GameController.MAX_ENVIROMENTS), Seats = Textures("ChairTexture", 3);
     static readonly Material Locked = Blank("Locked"), RingBase = Blank("Ring"), Floor = Blank("Floor"), Chairs = Blank("Chairs");
     static readonly Material[] RingMaterials = { Blank("RingRed"), Blank("RingBlue"), Blank("RingGold") };
 

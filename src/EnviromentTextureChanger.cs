@@ -12,9 +12,9 @@ public class EnviromentTextureChanger : MonoBehaviour {
     {        
         var myRend = GetComponent<MeshRenderer>();
 
-        // Upper bound is exclusive: ids 0 to 6, so both texture arrays need at least seven
-        // entries.
-        var id = Random.Range(0, 7);
+        // Upper bound is exclusive: ids 0 to MAX_ENVIROMENTS - 1, so both texture arrays need an
+        // entry per enviroment.
+        var id = Random.Range(0, GameController.MAX_ENVIROMENTS);
 
 
         myRend.sharedMaterial.mainTexture = m_isSkybox ?
