@@ -45,21 +45,21 @@ public static class Example
     /// </summary>
     public static void Run(string line)
     {
-        var w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         Engine.Frame(() =>
         {
             try
             {
-                switch (w.Length == 0 ? "" : w[0])
+                switch (words.Length == 0 ? "" : words[0])
                 {
                     case "": break;
-                    case "click": (GameObject.Find(w[1]) ?? throw new Exception("no active object " + w[1])).SendMessage(w[2], w.Length > 3 ? Parse(w[3]) : null); break;
+                    case "click": (GameObject.Find(words[1]) ?? throw new Exception("no active object " + words[1])).SendMessage(words[2], words.Length > 3 ? Parse(words[3]) : null); break;
                     case "show":
-                    case "hide": Engine.Objects.First(g => g.name == w[1]).SetActive(w[0] == "show"); break;
-                    case "axis": CnInputManager.SetAxis(w[1], float.Parse(w[2], CultureInfo.InvariantCulture)); break;
-                    case "press": CnInputManager.Press(w[1]); break;
-                    case "release": CnInputManager.Release(w[1]); break;
-                    case "pref": PlayerPrefs.SetInt(w[1], int.Parse(w[2])); break;
+                    case "hide": Engine.Objects.First(g => g.name == words[1]).SetActive(words[0] == "show"); break;
+                    case "axis": CnInputManager.SetAxis(words[1], float.Parse(words[2], CultureInfo.InvariantCulture)); break;
+                    case "press": CnInputManager.Press(words[1]); break;
+                    case "release": CnInputManager.Release(words[1]); break;
+                    case "pref": PlayerPrefs.SetInt(words[1], int.Parse(words[2])); break;
                     case "look": Look(); break;
                     default: Console.WriteLine("Unknown command: " + line); break;
                 }

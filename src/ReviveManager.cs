@@ -6,9 +6,9 @@ public class ReviveManager : MonoBehaviour
 {
     public GameObject videoBtn;
 
-    Color tempA;
+    Color dimmedColor;
 
-    Color temp;
+    Color readyColor;
 
     /// <summary>
     /// Subscribe on enable and unsubscribe on disable so a disabled screen does not reload the
@@ -29,17 +29,17 @@ public class ReviveManager : MonoBehaviour
         // ViewAd.
         if (Adman.instance.CheckRewardedAdIsReady())
         {
-            temp = Color.white;
-            temp.a = 1f;
-            videoBtn.GetComponent<Image>().color = temp;
-            videoBtn.transform.GetChild(0).GetComponent<Text>().color = temp;
+            readyColor = Color.white;
+            readyColor.a = 1f;
+            videoBtn.GetComponent<Image>().color = readyColor;
+            videoBtn.transform.GetChild(0).GetComponent<Text>().color = readyColor;
         }
         else
         {
-            tempA = Color.white;
-            tempA.a = 0.25f;
-            videoBtn.GetComponent<Image>().color = tempA;
-            videoBtn.transform.GetChild(0).GetComponent<Text>().color = tempA;
+            dimmedColor = Color.white;
+            dimmedColor.a = 0.25f;
+            videoBtn.GetComponent<Image>().color = dimmedColor;
+            videoBtn.transform.GetChild(0).GetComponent<Text>().color = dimmedColor;
         }
     }
 

@@ -13,17 +13,17 @@ public class ShowSurvivalRecord : MonoBehaviour
     {
         record = PlayerPrefs.GetInt("RecordSurvival");
 
-        var RecordS = gameObject.GetComponent<Text>();
+        var recordText = gameObject.GetComponent<Text>();
 
         if (PlayerPrefs.HasKey("RecordSurvival"))
         {
-            RecordS.text = record.ToString();
+            recordText.text = record.ToString();
             // Submits to the first leaderboard id, so that list must not be empty.
             GameServicesManager.instance.SubmitScore(GameServicesManager.instance.leaderboardsIds[0],record);
         }
         else
         {
-            RecordS.text = "0";
+            recordText.text = "0";
         }
 
     }
