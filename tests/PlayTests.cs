@@ -8,13 +8,13 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// The jobs of ../shared/JOBS.md, each played through the example's scenes from a clean start.
+/// What a player does, each played through the example's scenes from a clean start.
 /// </summary>
-public class JobTests
+public class PlayTests
 {
     readonly StringWriter output = new StringWriter();
 
-    public JobTests()
+    public PlayTests()
     {
         Console.SetOut(output);
         PlayerPrefs.DeleteAll();
@@ -60,7 +60,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job01_PickingBoxersUpdatesCardsAndSavesIds()
+    public void PickingBoxersUpdatesCardsAndSavesIds()
     {
         Run("click Controller nextFighter true", "click Controller nextFighter false");
         var opponent = Card(true);
@@ -76,14 +76,14 @@ public class JobTests
     }
 
     [Fact]
-    public void Job02_PickingTheRingIsSaved()
+    public void PickingTheRingIsSaved()
     {
         Run("click Controller ChangeEnviroment true");
         Assert.Equal(2, PlayerPrefs.GetInt(Constants.PlayerPrefs.Enviroment));
     }
 
     [Fact]
-    public void Job03_ChampionshipScreenFixesTheOpponentAndHidesItsArrows()
+    public void ChampionshipScreenFixesTheOpponentAndHidesItsArrows()
     {
         Run("pref PP_FightersUnlocked 5", "click Controller ShowScene 1");
         Assert.Equal(1, PlayerPrefs.GetInt(Constants.PlayerPrefs.CurrentMode));
@@ -95,7 +95,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job04_QuickFightLoadsTheFightScene()
+    public void QuickFightLoadsTheFightScene()
     {
         Run("pref PP_IA 9", Fight);
         Assert.Equal("scene", Engine.SceneName);
@@ -105,7 +105,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job05_SurvivalStartsAFreshRun()
+    public void SurvivalStartsAFreshRun()
     {
         Run("click Controller ShowScene 1", Survival);
         Assert.Equal("scene", Engine.SceneName);
@@ -113,7 +113,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job06_RewardedVideoUnlocksABoxer()
+    public void RewardedVideoUnlocksABoxer()
     {
         Run("click Controller nextFighter false", "click UnlockButton ViewAd");
         Assert.Equal(3, GameController.instance.fightersUnlocked);
@@ -123,7 +123,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job07_PurchasePopUpEveryThirdOpeningUnlessPaid()
+    public void PurchasePopUpEveryThirdOpeningUnlessPaid()
     {
         var opened = Enumerable.Range(0, 6).Select(i =>
         {
@@ -151,7 +151,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job08_AchievementsFollowTheUnlockedBoxers()
+    public void AchievementsFollowTheUnlockedBoxers()
     {
         Func<int, string> achievements = unlocked =>
         {
@@ -168,7 +168,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job09_SurvivalRecordIsShownAndSubmitted()
+    public void SurvivalRecordIsShownAndSubmitted()
     {
         Run("pref RecordSurvival 7", Fight, "click MenuButton LoadMenuScene", "");
         Assert.Equal("7", Obj("SurvivalRecord").GetComponent<Text>().text);
@@ -176,7 +176,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job10_FightersAreDressed()
+    public void FightersAreDressed()
     {
         Run(Fight, "");
         Assert.Equal(new[] { "Skin1 (Instance)/SkinTexture1", "Cloth1 (Instance)/ShortsTexture1" }, Materials(Obj("Player").transform.GetChild(0).gameObject));
@@ -185,7 +185,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job11_ArenaIsRandom()
+    public void ArenaIsRandom()
     {
         Run(Fight, "");
         Assert.Matches("^Ring(Red|Blue|Gold)$", Materials(Obj("Ring"))[0]);
@@ -194,7 +194,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job12_JoystickAndButtonsDriveTheBoxer()
+    public void JoystickAndButtonsDriveTheBoxer()
     {
         Run(Fight, "axis Horizontal 0.5", "press regular", "press upper", "press cover");
         Run("release cover", "");
@@ -207,7 +207,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job13_HudShowsTimeHealthAndStamina()
+    public void HudShowsTimeHealthAndStamina()
     {
         Run(Fight, "click LevelManager UpdateTimer 42", "click LevelManager UpdateHP_P 50", "click LevelManager UpdateHP_IA 25", "click LevelManager UpdateST_P 10", "click LevelManager UpdateST_IA 80");
         Assert.Equal("42", Obj("Timer").GetComponent<Text>().text);
@@ -215,7 +215,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job14_PauseResumeAndBackToTheMenu()
+    public void PauseResumeAndBackToTheMenu()
     {
         Run(Fight, "click LevelManager PauseTime");
         Assert.Equal(0f, Time.timeScale);
@@ -227,7 +227,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job15_ChampionshipWinUnlocksTheNextBoxer()
+    public void ChampionshipWinUnlocksTheNextBoxer()
     {
         Results("click Controller ShowScene 1", Fight, "pref PP_Winner 1");
         Assert.Equal("You won!", Obj("ResultText").GetComponent<Text>().text);
@@ -236,7 +236,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job16_ContinueChampionshipOrSurvival()
+    public void ContinueChampionshipOrSurvival()
     {
         Assert.Equal(new[] { true, false }, Results("click Controller ShowScene 1", Fight, "pref PP_Winner 1"));
         Assert.Contains("interstitial shown", output.ToString());
@@ -250,7 +250,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job17_ReviveForAVideoOrSkip()
+    public void ReviveForAVideoOrSkip()
     {
         Run(Survival, "show Revive", "click Revive ViewAd", "");
         Assert.Equal(new[] { 1, 100 }, new[] { PlayerPrefs.GetInt("Revive"), PlayerPrefs.GetInt("SurvivalLife") });
